@@ -173,12 +173,12 @@ namespace SmartView.CustomLogic
         {
             if (ScreenTagChanging == null)
             {
-                ScreenTagChanging = new ScreenTagChangingHandler(handler);
+                ScreenTagChanging = handler;
             }
             else
             {
                 UnregisterOnScreenTagChanging(handler);
-                ScreenTagChanging += new ScreenTagChangingHandler(handler);
+                ScreenTagChanging += handler;
             }
         }
         public void UnregisterOnScreenTagChanging(ScreenTagChangingHandler handler)
@@ -207,12 +207,12 @@ namespace SmartView.CustomLogic
         {
             if (ScreenTagChanged == null)
             {
-                ScreenTagChanged = new ScreenTagChangedHandler(handler);
+                ScreenTagChanged = handler;
             }
             else
             {
                 UnregisterOnScreenTagChanged(handler);
-                ScreenTagChanged += new ScreenTagChangedHandler(handler);
+                ScreenTagChanged += handler;
             }
         }
         public void UnregisterOnScreenTagChanged(ScreenTagChangedHandler handler)
