@@ -424,7 +424,7 @@ namespace SmartView.CustomLogic
             int ArrayDim = Convert.ToInt32(Dim[0]);
 
             i = TagName.IndexOf("| [");
-            String Tags = TagName.Substring(i + 3); // [10][3]
+            String Dims = TagName.Substring(i + 3); // [10][3]
 
             String Dim1 = "0";
             String Dim2 = "0";
@@ -439,32 +439,32 @@ namespace SmartView.CustomLogic
 
             if (i > -1)
             {
-                SVApplications.Output(Tags);
-                int j = Tags.IndexOf("]");
-                Dim1 = Tags.Substring(0, j);
-                Tags = Tags.Substring(j + 1);
+                SVApplications.Output(Dims);
+                int j = Dims.IndexOf("]");
+                Dim1 = Dims.Substring(0, j);
+                Dims = Dims.Substring(j + 1);
                 TBDim1.IsVisible = true;
                 Label1.IsVisible = true;
-                SVApplications.Output(Tags);
+                SVApplications.Output(Dims);
             }
-            i = Tags.IndexOf("[");
+            i = Dims.IndexOf("[");
             if (i > -1)
             {
-                SVApplications.Output(Tags);
-                int j = Tags.IndexOf("]");
-                Dim2 = Tags.Substring(i + 1, j - i - 1);
-                Tags = Tags.Substring(j + 1);
+                SVApplications.Output(Dims);
+                int j = Dims.IndexOf("]");
+                Dim2 = Dims.Substring(i + 1, j - i - 1);
+                Dims = Dims.Substring(j + 1);
                 Label2.IsVisible = true;
                 TBDim2.IsVisible = true;
             }
 
-            i = Tags.IndexOf("[");
+            i = Dims.IndexOf("[");
             if (i > -1)
             {
-                SVApplications.Output(Tags);
-                int j = Tags.IndexOf("]");
-                Dim3 = Tags.Substring(i + 1, j - i - 1);
-                Tags = Tags.Substring(j + 1);
+                SVApplications.Output(Dims);
+                int j = Dims.IndexOf("]");
+                Dim3 = Dims.Substring(i + 1, j - i - 1);
+                Dims = Dims.Substring(j + 1);
                 Label3.IsVisible = true;
                 TBDim3.IsVisible = true;
             }
@@ -485,7 +485,7 @@ namespace SmartView.CustomLogic
             int ArrayDim = Convert.ToInt32(Dim[0]);
 
             i = TagName.IndexOf("| [");
-            String Tags = TagName.Substring(i + 3); // [10][3]
+            String Dims = TagName.Substring(i + 3); // [10][3]
 
             String Dim1 = "0";
             String Dim2 = "0";
@@ -501,34 +501,34 @@ namespace SmartView.CustomLogic
 
             if (i > -1)
             {
-                SVApplications.Output(Tags);
-                int j = Tags.IndexOf("]");
-                Dim1 = Tags.Substring(0, j);
-                Tags = Tags.Substring(j + 1);
+                SVApplications.Output(Dims);
+                int j = Dims.IndexOf("]");
+                Dim1 = Dims.Substring(0, j);
+                Dims = Dims.Substring(j + 1);
                 TBDim1.IsVisible = true;
                 Label1.IsVisible = true;
                 Button3.IsVisible = true;
-                SVApplications.Output(Tags);
+                SVApplications.Output(Dims);
             }
-            i = Tags.IndexOf("[");
+            i = Dims.IndexOf("[");
             if (i > -1)
             {
-                SVApplications.Output(Tags);
-                int j = Tags.IndexOf("]");
-                Dim2 = Tags.Substring(i + 1, j - i - 1);
-                Tags = Tags.Substring(j + 1);
+                SVApplications.Output(Dims);
+                int j = Dims.IndexOf("]");
+                Dim2 = Dims.Substring(i + 1, j - i - 1);
+                Dims = Dims.Substring(j + 1);
                 Label2.IsVisible = true;
                 TBDim2.IsVisible = true;
                 Button3.IsVisible = true;
             }
 
-            i = Tags.IndexOf("[");
+            i = Dims.IndexOf("[");
             if (i > -1)
             {
-                SVApplications.Output(Tags);
-                int j = Tags.IndexOf("]");
-                Dim3 = Tags.Substring(i + 1, j - i - 1);
-                Tags = Tags.Substring(j + 1);
+                SVApplications.Output(Dims);
+                int j = Dims.IndexOf("]");
+                Dim3 = Dims.Substring(i + 1, j - i - 1);
+                Dims = Dims.Substring(j + 1);
                 Label3.IsVisible = true;
                 TBDim3.IsVisible = true;
                 Button3.IsVisible = true;
