@@ -280,10 +280,10 @@ namespace SmartView.CustomLogic
 
         public void OnOpen(ILogicalUnit sender)
         {
-            string tmp = (string)Kernel.Tag.ViewerTagManager.GetTagProperty("AB_IP;0", true).ValueScript;
-            int Index = tmp.IndexOf("_");
-            String IP = tmp.Substring(0, Index);
-            String slot = tmp.Substring(Index + 1);
+            string AbIp = (string)Kernel.Tag.ViewerTagManager.GetTagProperty("AB_IP;0", true).ValueScript;
+            int Index = AbIp.IndexOf("_");
+            String IP = AbIp.Substring(0, Index);
+            String slot = AbIp.Substring(Index + 1);
 
             String csvFile = SVApplications.ProjectPath() + @"ABImport\ABTags_" + IP + ".txt";
 
@@ -551,10 +551,10 @@ namespace SmartView.CustomLogic
 
         public void Button2_MouseUp(ILogicalUnit sender)
         {
-            string tmp = (string)Kernel.Tag.ViewerTagManager.GetTagProperty("AB_IP;0", true).ValueScript;
-            int Index = tmp.IndexOf("_");
-            String IP = tmp.Substring(0, Index);
-            String slot = tmp.Substring(Index + 1);
+            string AbIp = (string)Kernel.Tag.ViewerTagManager.GetTagProperty("AB_IP;0", true).ValueScript;
+            int Index = AbIp.IndexOf("_");
+            String IP = AbIp.Substring(0, Index);
+            String slot = AbIp.Substring(Index + 1);
 
 
             for(int i = 0; i < NetControl5.Items.Count; i++)
