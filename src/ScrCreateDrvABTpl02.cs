@@ -155,7 +155,7 @@ namespace SmartView.CustomLogic
                 if (screenTagExpr.Contains('.'))
                     ss = screenTagExpr.Split('.');
 
-                string new_screenTag = getScreenTag(ss[0].Replace('#'.ToString(), ""))._Name.Split('/').Last();
+                string new_screenTag = getScreenTag(ss[0].Replace("#", ""))._Name.Split('/').Last();
                 if (ss.Length > 1) // tag with .Property 
                 {
                     for (int i = 1; i < ss.Length; i++)
