@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Windows.Controls;
 
 namespace Graphics.Objects.ScriptObjects

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Windows.Controls;
 
 namespace Graphics.Objects.ScriptObjects
